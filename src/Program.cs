@@ -15,8 +15,7 @@ namespace Demo
         {
             while (true)
             {
-                // With the input fixed at "1", each run takes the disable branch.
-                string strInput = "1";
+                string strInput = Console.ReadLine();
                 int number = 0;
 
                 if (int.TryParse(strInput, out number) == false)
